@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using SimpleJSON;
 using Soomla.Store;
 
 public class ShopDialog : MonoBehaviour {
