@@ -318,7 +318,7 @@ public class GameManager : MonoBehaviour {
 	
 	public void ApplyPackFinishedHint()
 	{
-		SetHint(GetHint() + packFinishedHint);
+		SetHint(GetHint() + PackFinishedHint);
 	}
 
 	public int GetScore()

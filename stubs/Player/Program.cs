@@ -94,11 +94,14 @@ public static class Program
 			Text text = c as Text;
 			Image image = c as Image;
 			Animator animator = c as Animator;
+			AudioSource audio = c as AudioSource;
 			RectTransform r = c as RectTransform;
 			if (text != null)
 				line += " text=\"" + text.text + "\" " + text.color;
 			if (image != null)
 				line += " image=" + image.sprite + " " + image.color + (image.enabled ? "" : " off");
+			if (audio != null)
+				line += " audio=" + audio.clip + (audio.mute ? " muted" : "");
 			if (animator != null && animator.lastTrigger != null)
 				line += " anim=" + animator.lastTrigger;
 			if (r != null && r.rect.width > 0)

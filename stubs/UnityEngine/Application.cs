@@ -19,7 +19,7 @@ namespace UnityEngine
 
 		public static string dataPath
 		{
-			get { return AppContext.BaseDirectory; }
+			get { return Path.TrimEndingDirectorySeparator(AppContext.BaseDirectory); }
 		}
 
 		public static void LoadLevel(string name)
