@@ -81,7 +81,16 @@ public static class Program
 		if (button == null)
 			Console.WriteLine("no button at " + path);
 		else
-			button.onClick.Invoke();
+		{
+			try
+			{
+				button.onClick.Invoke();
+			}
+			catch (Exception e)
+			{
+				Debug.LogError(e);
+			}
+		}
 	}
 
 	static string Describe(GameObject g)

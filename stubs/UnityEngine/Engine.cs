@@ -142,7 +142,16 @@ namespace UnityEngine
 			{
 				if (Waiting(c.Value))
 					continue;
-				if (c.Key.destroyed || !c.Value.MoveNext())
+				bool running = false;
+				try
+				{
+					running = !c.Key.destroyed && c.Value.MoveNext();
+				}
+				catch (Exception e)
+				{
+					Debug.LogError(e);
+				}
+				if (!running)
 					coroutines.Remove(c);
 			}
 			foreach (KeyValuePair<int, Action> e in events.ToArray())
