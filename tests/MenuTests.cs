@@ -98,9 +98,14 @@ public class MenuTests
 	{
 		using (Phone phone = new Phone())
 		{
+			string screenshot = Path.Combine(System.AppContext.BaseDirectory, "screenshots/s1.png");
+			if (File.Exists(screenshot))
+				File.Delete(screenshot);
 			string shared = Phone.After(phone.Play("click MenuScreen/Share"), "click");
-			Assert.Contains("CaptureScreenshot " + Path.Combine(System.AppContext.BaseDirectory, "screenshots/s1.png"), shared);
+			Assert.Contains("CaptureScreenshot " + screenshot, shared);
+			Assert.Contains("File exist : True", shared);
 			Assert.Contains("startActivity android.content.Intent setAction(ACTION_SEND) setType(image/*) putExtra(EXTRA_SUBJECT, Media Sharing )", shared);
+			Assert.Contains("putExtra(EXTRA_STREAM, android.net.Uri fromFile(java.io.File(" + screenshot + ")))", shared);
 		}
 	}
 
@@ -108,6 +113,6 @@ public class MenuTests
 	public void RateSendsTheMarketsRateIntent()
 	{
 		using (Phone phone = new Phone())
-			Assert.Contains("startActivity android.content.Intent setAction(ACTION_EDIT) setData() setPackage(", phone.Play("click MenuScreen/Rate"));
+			Assert.Contains("startActivity android.content.Intent setAction(ACTION_EDIT) setData(android.net.Uri parse(bazaar://details?id=com.telroren.vkvazhak)) setPackage(com.farsitel.bazaar)", phone.Play("click MenuScreen/Rate"));
 	}
 }

@@ -44,9 +44,12 @@ namespace UnityEngine
 			Debug.Log("OpenURL " + url);
 		}
 
+		// There is no renderer: the screenshot is a blank 1x1 placeholder PNG.
 		public static void CaptureScreenshot(string path)
 		{
 			Debug.Log("CaptureScreenshot " + path);
+			Directory.CreateDirectory(Path.GetDirectoryName(path));
+			File.WriteAllBytes(path, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII="));
 		}
 	}
 
@@ -206,11 +209,13 @@ namespace UnityEngine
 	public class AndroidJavaObject
 	{
 		protected string type;
+		object[] args;
 		List<string> calls = new List<string>();
 
 		public AndroidJavaObject(string className, params object[] args)
 		{
 			type = className;
+			this.args = args;
 		}
 
 		public void Call(string method, params object[] args)
@@ -222,7 +227,16 @@ namespace UnityEngine
 		{
 			if (method == "startActivity")
 				Debug.Log("startActivity " + args[0]);
-			calls.Add(method + "(" + string.Join(", ", args) + ")");
+			string call = method + "(" + string.Join(", ", args) + ")";
+			calls.Add(call);
+			if (type == "java.io.File" && method == "exists")
+				return (T)(object)File.Exists((string)this.args[0]);
+			if (typeof(T) == typeof(AndroidJavaObject))
+			{
+				AndroidJavaObject result = new AndroidJavaObject(type);
+				result.calls.Add(call);
+				return (T)(object)result;
+			}
 			return default(T);
 		}
 
@@ -239,7 +253,7 @@ namespace UnityEngine
 
 		public override string ToString()
 		{
-			return type + " " + string.Join(" ", calls);
+			return type + (args.Length > 0 ? "(" + string.Join(", ", args) + ")" : "") + (" " + string.Join(" ", calls)).TrimEnd();
 		}
 	}
 
