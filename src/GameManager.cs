@@ -111,6 +111,7 @@ public class GameManager : MonoBehaviour {
 	IEnumerator WaitForRequest(WWW www)
 	{
 		yield return www;
+		if(GameObject.Find("MenuScreen") == null) yield break;
 		bool showOtherDialog = true;
 		
 		// check for errors

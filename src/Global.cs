@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 public static class Global
 {
@@ -6,11 +7,14 @@ public static class Global
     
     public enum Direction { D4, D8 }
     
-    public static void Share()
+    public static IEnumerator Share()
 	{
-		string screenshotPath = Application.dataPath + "/screenshots/s1.png";
+		string screenshotName = "s1.png";
+		string screenshotPath = Application.persistentDataPath + "/" + screenshotName;
 
-		Application.CaptureScreenshot(screenshotPath);
+		// On the phone a bare name is written in the persistent data path, at the end of the frame.
+		Application.CaptureScreenshot(screenshotName);
+		yield return null;
 		
 		AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
 		AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");

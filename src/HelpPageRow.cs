@@ -102,6 +102,7 @@ public class HelpPageRow : MonoBehaviour {
             {
                 isBeginInArea = true;
                 beginX = touchPosition.x;
+                deltaX = 0;
             }
             else
             {

@@ -115,7 +115,7 @@ public class MenuScreen : MonoBehaviour {
 	
 	public void Share()
 	{
-		Global.Share();
+		StartCoroutine(Global.Share());
 	}
 	
 	public void Rate()

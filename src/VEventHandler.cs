@@ -1,9 +1,9 @@
 /*
  * Connects Soomla Store events to the shop screen. The constructor subscribes handlers to the
- * static StoreEvents, and most handlers only log through ShopDialog.ShowMessage. Three handlers
+ * static StoreEvents, and most handlers only log through ShopDialog.ShowMessage. Four handlers
  * act. A finished market purchase forwards its purchase token and item id to SendTokenToServer, a
- * cancelled purchase calls PurchaseError, and a currency balance change reports the added amount
- * to PurchaseSuccessful. Those calls look the dialog up by the object name ShopDialog, so that
+ * cancelled purchase or an unexpected store error calls PurchaseError, and a currency balance
+ * change reports the added amount to PurchaseSuccessful. Those calls look the dialog up by the object name ShopDialog, so that
  * object must be active when the event fires.
  */
 using Soomla.Store;
@@ -35,6 +35,7 @@ public class VEventHandler{
 		StoreEvents.OnSoomlaStoreInitialized += onSoomlaStoreInitialized;
 		StoreEvents.OnIabServiceStarted += onIabServiceStarted;
 		StoreEvents.OnIabServiceStopped += onIabServiceStopped;
+		StoreEvents.OnUnexpectedStoreError += onUnexpectedStoreError;
 
 	}
 	

@@ -19,11 +19,11 @@ public class WorldModel
 	
 	public WorldModel (Global.World t, int np, int nl)
 	{
+		world = t;
 		Debug.Log ("World Title: " + t.ToString() + "\n" +
 		           "LastPack = " + LastPack + "\n" +
 		           "LastLevel = " + LastLevel );
 		
-		world = t;
 		numberOfPacks = np;
 		numberOfLevelsInEachPack = nl;
 		

@@ -23,7 +23,7 @@ internal class StartupHook
 public class Phone : IDisposable
 {
 	static string bin = AppContext.BaseDirectory;
-	readonly string folder = Directory.CreateTempSubdirectory("game").FullName;
+	public readonly string folder = Directory.CreateTempSubdirectory("game").FullName;
 	readonly Process server;
 	readonly int port;
 	public string switches = string.Empty;

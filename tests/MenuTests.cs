@@ -98,9 +98,7 @@ public class MenuTests
 	{
 		using (Phone phone = new Phone())
 		{
-			string screenshot = Path.Combine(System.AppContext.BaseDirectory, "screenshots/s1.png");
-			if (File.Exists(screenshot))
-				File.Delete(screenshot);
+			string screenshot = Path.Combine(phone.folder, "s1.png");
 			string shared = Phone.After(phone.Play("click MenuScreen/Share"), "click");
 			Assert.Contains("CaptureScreenshot " + screenshot, shared);
 			Assert.Contains("File exist : True", shared);

@@ -148,6 +148,7 @@ namespace Soomla.Store
 		public static event Action OnBillingSupported, OnBillingNotSupported, OnRestoreTransactionsStarted, OnSoomlaStoreInitialized, OnIabServiceStarted, OnIabServiceStopped;
 		public static event Action<VirtualCurrency, int, int> OnCurrencyBalanceChanged;
 		public static event Action<VirtualGood, int, int> OnGoodBalanceChanged;
+		public static event Action<int> OnUnexpectedStoreError;
 		public static event Action<bool> OnRestoreTransactionsFinished;
 
 		internal static void Initialized()

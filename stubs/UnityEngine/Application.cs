@@ -1,7 +1,7 @@
 /*
  * Engine stand-in (Unity cannot be had here): the application, saved settings, resources, sound,
  * animation, the web request and the phone. PlayerPrefs live in PlayerPrefs.txt in the working
- * folder; Resources are read from the folder beside this library; sound and the phone's intents
+ * folder, which is also the persistent data path; Resources are read from the folder beside this library; sound and the phone's intents
  * are printed; WWW is a GET through HttpClient, which follows http_proxy.
  */
 using System;
@@ -16,10 +16,16 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static string loadedLevelName;
+		static string screenshot;
 
 		public static string dataPath
 		{
 			get { return Path.TrimEndingDirectorySeparator(AppContext.BaseDirectory); }
+		}
+
+		public static string persistentDataPath
+		{
+			get { return Directory.GetCurrentDirectory(); }
 		}
 
 		public static void LoadLevel(string name)
@@ -44,12 +50,21 @@ namespace UnityEngine
 			Debug.Log("OpenURL " + url);
 		}
 
-		// There is no renderer: the screenshot is a blank 1x1 placeholder PNG.
-		public static void CaptureScreenshot(string path)
+		// As on the phone, a bare name is taken in the persistent data path and the file is written at
+		// the end of the frame. There is no renderer: the screenshot is a blank 1x1 placeholder PNG.
+		public static void CaptureScreenshot(string filename)
 		{
-			Debug.Log("CaptureScreenshot " + path);
-			Directory.CreateDirectory(Path.GetDirectoryName(path));
-			File.WriteAllBytes(path, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII="));
+			screenshot = Path.Combine(persistentDataPath, filename);
+			Debug.Log("CaptureScreenshot " + screenshot);
+		}
+
+		internal static void EndOfFrame()
+		{
+			if (screenshot == null)
+				return;
+			Directory.CreateDirectory(Path.GetDirectoryName(screenshot));
+			File.WriteAllBytes(screenshot, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII="));
+			screenshot = null;
 		}
 	}
 

@@ -1,8 +1,8 @@
 /*
  * Engine stand-in (Unity cannot be had here): the player loop that Unity runs and the Player drives.
- * A frame calls Start for behaviours not yet started, then Update, resumes coroutines, fires the
- * animation events that are due, lets layout groups place their children, carries out a pending
- * level load and applies deferred Destroy calls. An exception in a callback is logged and the
+ * A frame calls Start for behaviours not yet started, then Update, resumes coroutines (from the frame
+ * after their start), fires the animation events that are due, lets layout groups place their
+ * children, carries out a pending level load, applies deferred Destroy calls and writes a screenshot. An exception in a callback is logged and the
  * frame goes on.
  */
 using System;
@@ -23,6 +23,7 @@ namespace UnityEngine
 		static List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static List<MonoBehaviour> toAwake = new List<MonoBehaviour>();
 		static List<KeyValuePair<MonoBehaviour, IEnumerator>> coroutines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
+		static Dictionary<IEnumerator, int> startFrame = new Dictionary<IEnumerator, int>();
 		static List<KeyValuePair<int, Action>> events = new List<KeyValuePair<int, Action>>();
 		static string pendingLevel;
 		static bool pendingAdditive, wasMoved;
@@ -100,7 +101,10 @@ namespace UnityEngine
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine.MoveNext())
+			{
 				coroutines.Add(new KeyValuePair<MonoBehaviour, IEnumerator>(owner, routine));
+				startFrame[routine] = frame;
+			}
 		}
 
 		static bool Waiting(IEnumerator routine)
@@ -140,7 +144,7 @@ namespace UnityEngine
 					Call(b, "Update");
 			foreach (KeyValuePair<MonoBehaviour, IEnumerator> c in coroutines.ToArray())
 			{
-				if (Waiting(c.Value))
+				if (Waiting(c.Value) || startFrame[c.Value] == frame)
 					continue;
 				bool running = false;
 				try
@@ -152,7 +156,10 @@ namespace UnityEngine
 					Debug.LogError(e);
 				}
 				if (!running)
+				{
 					coroutines.Remove(c);
+					startFrame.Remove(c.Value);
+				}
 			}
 			foreach (KeyValuePair<int, Action> e in events.ToArray())
 			{
@@ -185,6 +192,7 @@ namespace UnityEngine
 				if (o is GameObject)
 					Remove((GameObject)o);
 			toDestroy.Clear();
+			Application.EndOfFrame();
 			Input.escape = Input.down = Input.up = false;
 			wasMoved = moved;
 			frame++;
