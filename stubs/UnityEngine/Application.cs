@@ -1,8 +1,9 @@
 /*
  * Engine stand-in (Unity cannot be had here): the application, saved settings, resources, sound,
  * animation, the web request and the phone. PlayerPrefs live in PlayerPrefs.txt in the working
- * folder, which is also the persistent data path; Resources are read from the folder beside this library; sound and the phone's intents
- * are printed; WWW is a GET through HttpClient, which follows http_proxy.
+ * folder, which is also the persistent data path; Resources are read from the folder beside this
+ * library; sound and the phone's intents are printed; WWW is a GET through HttpClient, which
+ * follows http_proxy.
  */
 using System;
 using System.Collections.Generic;
@@ -62,7 +63,6 @@ namespace UnityEngine
 		{
 			if (screenshot == null)
 				return;
-			Directory.CreateDirectory(Path.GetDirectoryName(screenshot));
 			File.WriteAllBytes(screenshot, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII="));
 			screenshot = null;
 		}

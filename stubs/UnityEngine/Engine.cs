@@ -2,8 +2,8 @@
  * Engine stand-in (Unity cannot be had here): the player loop that Unity runs and the Player drives.
  * A frame calls Start for behaviours not yet started, then Update, resumes coroutines (from the frame
  * after their start), fires the animation events that are due, lets layout groups place their
- * children, carries out a pending level load, applies deferred Destroy calls and writes a screenshot. An exception in a callback is logged and the
- * frame goes on.
+ * children, carries out a pending level load, applies deferred Destroy calls and writes a pending
+ * screenshot. An exception in a callback is logged and the frame goes on.
  */
 using System;
 using System.Collections;
