@@ -51,7 +51,7 @@ public class AnswerColumn : MonoBehaviour {
 
         gridLayoutGroupComponent = GetComponent<GridLayoutGroup>();
         float letterSize = Mathf.Min(GameManager.getInstanse().LevelScreenAnswerAreaHeight / numberOfAnswerRows, Screen.width / (maximumLetters + 2));
-        gridLayoutGroupComponent.cellSize = new Vector2((float)Screen.width, letterSize);
+        gridLayoutGroupComponent.cellSize = new Vector2(Screen.width, letterSize);
         gridLayoutGroupComponent.spacing = new Vector2(0, 0.1f * letterSize);
         float rowSpacing = letterSize * 0.9f;
 

@@ -16,7 +16,7 @@ public class ShopItemGrid : MonoBehaviour {
 			VStoreAssetsImplementation.VK069_HINTS_PACK,
 			VStoreAssetsImplementation.VK199_HINTS_PACK};
 
-		int arrayLength = 4;
+		int arrayLength = array.Length;
 		
 		gridGameObjectArray = new GameObject[arrayLength];
 		
@@ -26,12 +26,12 @@ public class ShopItemGrid : MonoBehaviour {
 
 		for(int i = 0; i < arrayLength; i ++)
 		{
-			gridGameObjectArray[i] = Instantiate(shopItemPrefab) as GameObject;
+			gridGameObjectArray[i] = Instantiate(shopItemPrefab);
 			gridGameObjectArray[i].transform.SetParent(transform, false);
 
 			Text[] texts = gridGameObjectArray[i].GetComponentsInChildren<Text>();
 			texts[1].text = array[i].CurrencyAmount.ToString();
-			texts[2].text = ( ( ((Soomla.Store.PurchaseWithMarket)array[i].PurchaseType).MarketItem.Price ) / ( 10d ) ).ToString();
+			texts[2].text = (((Soomla.Store.PurchaseWithMarket)array[i].PurchaseType).MarketItem.Price / 10d).ToString();
 		}
 		
 		gridGameObjectArray[0].GetComponent<Button>().onClick.AddListener(() => {
