@@ -32,7 +32,7 @@ public class LevelItem : MonoBehaviour
         LevelModel levelModel = GameManager.getInstanse().CurrentWorldModel.CurrentPackLevelArray[number];
 		string tableLetters = levelModel.TableLetters;
 		int tableLength = levelModel.GetTableLength();
-		int numberOfLetters = tableLength * tableLength;;
+		int numberOfLetters = tableLength * tableLength;
 
 		float levelItemWidth = Screen.width / 3f;
 		float thumbSize = levelItemWidth / tableLength-2.0f;
