@@ -16,7 +16,7 @@ public class HelpPageRow : MonoBehaviour {
     bool isBeginInArea;
     int beginIndex;
     
-    float with, height;
+    float width, height;
     Vector3 currentLocalPosition;
 
     int pageNumber;
@@ -34,12 +34,12 @@ public class HelpPageRow : MonoBehaviour {
         SetNumberOfPages(spriteArray.Length);
         rectTransformComponent = GetComponent<RectTransform>();
 
-        with = rectTransformComponent.rect.width;
+        width = rectTransformComponent.rect.width;
         height = rectTransformComponent.rect.height;
         helpGridGameObjectArray = new GameObject[numberOfPages];
         
         gridLayoutGroupComponent = GetComponent<GridLayoutGroup>();
-        gridLayoutGroupComponent.cellSize = new Vector2(with, height);
+        gridLayoutGroupComponent.cellSize = new Vector2(width, height);
         for (int i = 0; i < numberOfPages; i++)
         {
             helpGridGameObjectArray[i] = Instantiate(HelpPagePrefab);
@@ -88,7 +88,7 @@ public class HelpPageRow : MonoBehaviour {
 
     public void SetPageNumber(int pageNumber) {
         this.pageNumber = pageNumber;
-        currentLocalPosition = new Vector3(pageNumber * with, 0);
+        currentLocalPosition = new Vector3(pageNumber * width, 0);
         movingAnimation = true;
         endPosition = currentLocalPosition;
         helpPageIndicatorRow.SetPageNumber(pageNumber);
@@ -97,7 +97,7 @@ public class HelpPageRow : MonoBehaviour {
     void HandleTouch(int touchFingerId, Vector3 touchPosition, TouchPhase touchPhase) {
         switch (touchPhase)
         {
-            case (TouchPhase.Began):
+            case TouchPhase.Began:
                 if (IsInArea(touchPosition.x, touchPosition.y))
             {
                 isBeginInArea = true;
@@ -109,14 +109,14 @@ public class HelpPageRow : MonoBehaviour {
                 isBeginInArea = false;
             }
                 break;
-            case (TouchPhase.Moved):
+            case TouchPhase.Moved:
                 if (isBeginInArea)
             {
                 deltaX = touchPosition.x - beginX;
                 rectTransformComponent.localPosition = new Vector3(currentLocalPosition.x + deltaX, currentLocalPosition.y);
             }
                 break;
-            case (TouchPhase.Ended):
+            case TouchPhase.Ended:
                 if (isBeginInArea)
             {
                 if (deltaX > swipeThreshold)
