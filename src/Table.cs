@@ -122,13 +122,13 @@ public class Table : MonoBehaviour
 		letterRow.AddLetter(letter);
 	}
 	private void EndLetter(){
-        bool t = true;
+        bool isWrongAnswer = true;
         for(int i=0; i<answerArray.Length; i++)
 		{
             
             if (userAnswer == answerArray[i] && !isAnswerFindedArray[i])
             {
-                t = false;
+                isWrongAnswer = false;
                 isAnswerFindedArray[i] = true;
                 for (int j = 0; j < numberOfLetters; j++)
                 {
@@ -148,13 +148,13 @@ public class Table : MonoBehaviour
         {
             FinishLevel();
         }
-        else if(!t)
+        else if(!isWrongAnswer)
         {
             GameManager.getInstanse().AudioManager.PlayCorrectAnswerAudio ();
 			numberOfWrongAnswer=0;
         }
         
-		if(t)
+		if(isWrongAnswer)
 		{
             if (userAnswer.Length > 0)
             {
