@@ -3,8 +3,8 @@
  * static StoreEvents, and most handlers only log through ShopDialog.ShowMessage. Four handlers
  * act. A finished market purchase forwards its purchase token and item id to SendTokenToServer, a
  * cancelled purchase or an unexpected store error calls PurchaseError, and a currency balance
- * change reports the added amount to PurchaseSuccessful. Those calls look the dialog up by the object name ShopDialog, so that
- * object must be active when the event fires.
+ * change reports the added amount to PurchaseSuccessful. Those calls look the dialog up by the
+ * object name ShopDialog, so that object must be active when the event fires.
  */
 using Soomla.Store;
 using System.Collections.Generic;
